@@ -222,16 +222,16 @@ public class BtnController : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// IsFire is static, so every instance and the gameplay code share one fire flag; it is held
-	/// true from pointer down until pointer up.
+	/// The gameplay code reads the one fire flag, ButtonController.IsFire; it is held true from
+	/// pointer down until pointer up.
 	/// </summary>
 	public void OnPointerDown(UnityEngine.EventSystems.BaseEventData eventData)
 	{
-		IsFire = true;
+		ButtonController.IsFire = true;
 	}
 	public void OnPointerUp(UnityEngine.EventSystems.BaseEventData eventData)
 	{
-		IsFire = false;
+		ButtonController.IsFire = false;
 	}
 	public void SelectWeapon()
 	{

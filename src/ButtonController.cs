@@ -111,9 +111,9 @@ public class ButtonController : MonoBehaviour
 
 
 
-        if (Application.loadedLevelName == "Game")
+        if (Application.loadedLevelName == "Game" || Application.loadedLevelName == "NightScene")
         {
-            // Fire and Zooming call Controller, which is assigned only in the Game scene.
+            // Fire and Zooming call Controller, which is assigned only in the two hunt scenes.
             Controller = GameObject.Find("Player").GetComponent<GunHanddle>();
         }
     }
@@ -169,7 +169,7 @@ public class ButtonController : MonoBehaviour
                 Click();
                 GameObject.Find("Menu Manager").SendMessage("UnLoadMenu", 2);
                 
-                Application.LoadLevel( "Game");
+                Application.LoadLevel(Application.loadedLevel);
                 
                 
                 Time.timeScale = 1;
@@ -304,7 +304,7 @@ public class ButtonController : MonoBehaviour
             // Unless NightVisionGun is 1, this press does nothing.
             if (PlayerPrefs.GetInt("NightVisionGun") == 1)
             {
-                Application.LoadLevel("LevelSelection");
+                Application.LoadLevel("NightLevelSelection");
             }
         }
         else if (Stage == "Game")
@@ -324,8 +324,8 @@ public class ButtonController : MonoBehaviour
 
     public void Fire()
     {
-        // Shoot runs on every press. IsFire is only ever set to true here and, being static, keeps
-        // its value across scene loads.
+        // Shoot runs on every press. IsFire is set here and while Fire is held (BtnController), is
+        // cleared when Fire is let go and, being static, keeps its value across scene loads.
         Controller.Shoot();
 
         if (IsFire)

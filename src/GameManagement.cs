@@ -230,72 +230,73 @@ public class GameManagement : MonoBehaviour {
 	}	
 	void SetLevels()
 	{
-		// Day and night levels share this table: either key matching picks the row, and the day
-		// key is tested first in each branch.
-		if(PlayerPrefs.GetInt("Level Number") == 1 || PlayerPrefs.GetInt("Level Num") == 1)
+		// Day and night levels share this table; the row is the level saved for this scene, so a
+		// saved day level does not pick the row of a night level, nor the other way round.
+		int level = PlayerPrefs.GetInt(Application.loadedLevelName == "Game" ? "Level Number" : "Level Num");
+		if(level == 1)
 		{
 			targetEnemies = 2;
 			gameTime = 45;
 			Levels[0].SetActive(true);
 			GameObject.Find("Player").transform.position = GameObject.Find("PlayerPoint1").transform.position;
 		}
-		else if(PlayerPrefs.GetInt("Level Number") == 2 || PlayerPrefs.GetInt("Level Num") == 2)
+		else if(level == 2)
 		{
 			targetEnemies = 3;
 			gameTime = 45;
 			Levels[1].SetActive(true);
 			GameObject.Find("Player").transform.position = GameObject.Find("PlayerPoint2").transform.position;
 		}	
-		else if(PlayerPrefs.GetInt("Level Number") == 3 || PlayerPrefs.GetInt("Level Num") == 3)
+		else if(level == 3)
 		{
 			targetEnemies = 4;
 			gameTime = 60;
 			Levels[2].SetActive(true);
 			GameObject.Find("Player").transform.position = GameObject.Find("PlayerPoint3").transform.position;
 		}
-		else if(PlayerPrefs.GetInt("Level Number") == 4 || PlayerPrefs.GetInt("Level Num") == 4)
+		else if(level == 4)
 		{
 			targetEnemies = 5;
 			gameTime = 75;
 			Levels[3].SetActive(true);
 		GameObject.Find("Player").transform.position = GameObject.Find("PlayerPoint4").transform.position;	
 		}
-		else if(PlayerPrefs.GetInt("Level Number") == 5 || PlayerPrefs.GetInt("Level Num") == 5)
+		else if(level == 5)
 		{
 			targetEnemies = 6;
 			gameTime = 90;
 			Levels[4].SetActive(true);
 			GameObject.Find("Player").transform.position = GameObject.Find("PlayerPoint5").transform.position;
 		}
-		else if(PlayerPrefs.GetInt("Level Number") == 6 || PlayerPrefs.GetInt("Level Num") == 6)
+		else if(level == 6)
 		{
 			targetEnemies = 7;
 			gameTime = 105;
 			Levels[5].SetActive(true);
 			GameObject.Find("Player").transform.position = GameObject.Find("PlayerPoint6").transform.position;
 		}
-		else if(PlayerPrefs.GetInt("Level Number") == 7 || PlayerPrefs.GetInt("Level Num") == 7)
+		else if(level == 7)
 		{
 		targetEnemies = 8;
 		gameTime = 120;
 		Levels[6].SetActive(true);
 		GameObject.Find("Player").transform.position = GameObject.Find("PlayerPoint7").transform.position;
 		}
-		else if(PlayerPrefs.GetInt("Level Number") == 8 || PlayerPrefs.GetInt("Level Num") == 8)
+		else if(level == 8)
 		{
 		targetEnemies = 10;
 		gameTime = 150;
 		Levels[7].SetActive(true);
 		GameObject.Find("Player").transform.position = GameObject.Find("PlayerPoint8").transform.position;
 		}
-		else if(PlayerPrefs.GetInt("Level Number") == 9 || PlayerPrefs.GetInt("Level Num") == 9)
+		else if(level == 9)
 		{
 		targetEnemies =10;
 		gameTime = 165;
 		Levels[8].SetActive(true);
 		GameObject.Find("Player").transform.position = GameObject.Find("PlayerPoint9").transform.position;
 		}
-		else if(PlayerPrefs.GetInt("Level Number") == 10 || PlayerPrefs.GetInt("Level Num") == 10)
+		else if(level == 10)
 		{
 		targetEnemies = 12;
 		gameTime = 180;
