@@ -7,32 +7,45 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of shared/jobs.md, played through the scenes as example/ builds them.</summary>
-public class Jobs
+/// <summary>What every test starts from, and the steps they share.</summary>
+public abstract class Play
 {
-	public Jobs()
+	protected Play()
 	{
 		Host.Reset();
 		ButtonController.IsFire = false;
 	}
 
-	internal static T Find<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
-	internal static bool Up(string name) { return GameObject.Find(name); }
-	internal static int Pref(string key) { return PlayerPrefs.GetInt(key); }
-	internal static GameManagement Game { get { return Find<GameManagement>("Game Manager"); } }
+	protected static T Find<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
+	protected static bool Up(string name) { return GameObject.Find(name); }
+	protected static int Pref(string key) { return PlayerPrefs.GetInt(key); }
+	protected static GameManagement Game { get { return Find<GameManagement>("Game Manager"); } }
 
-	internal static void Hunt(int level, string scene = "Game")
+	protected static void Hunt(int level, string scene = "Game")
 	{
 		PlayerPrefs.SetInt(scene == "Game" ? "Level Number" : "Level Num", level);
 		Scenes.Start(scene);
 	}
 
-	internal static void Shoot(string animal)
+	protected static void Shoot(string animal)
 	{
 		Assert.True(Scenes.Aim(animal));
 		Assert.True(Scenes.Press("Fire"));
 	}
 
+	protected static void Open(string menu)
+	{
+		if (menu == "PauseMenu") Scenes.Press("btnPause");
+		else if (menu == "GameOver") Game.gameTime = 0f;
+		else Game.EnemiesDied = Game.totalTargets;
+		Scenes.Wait(2.1f);
+		Assert.True(Up(menu));
+	}
+}
+
+/// <summary>One test a job of shared/jobs.md, played through the scenes as example/ builds them.</summary>
+public class Jobs : Play
+{
 	[Fact]
 	public void MainMenuShowsBestScoreOpensStorePagesClicksWhileSoundIsOnAndQuits()
 	{
@@ -162,15 +175,6 @@ public class Jobs
 		Assert.False(Up("PauseMenu"));
 		Assert.True(Up("HUD") && Up("ActionCam"));
 		Assert.Equal(1f, Time.timeScale);
-	}
-
-	internal static void Open(string menu)
-	{
-		if (menu == "PauseMenu") Scenes.Press("btnPause");
-		else if (menu == "GameOver") Game.gameTime = 0f;
-		else Game.EnemiesDied = Game.totalTargets;
-		Scenes.Wait(2.1f);
-		Assert.True(Up(menu));
 	}
 
 	[Theory]

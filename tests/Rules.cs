@@ -1,16 +1,9 @@
 using UnityEngine;
 using Xunit;
-using static Jobs;
 
 /// <summary>The rules and branches that the jobs rest on.</summary>
-public class Rules
+public class Rules : Play
 {
-	public Rules()
-	{
-		Host.Reset();
-		ButtonController.IsFire = false;
-	}
-
 	[Fact]
 	public void MissionCompleteMovesOnlyTheLevelWhenLevelCompleteIsFurtherAhead()
 	{
