@@ -74,16 +74,16 @@ public class BtnController : MonoBehaviour {
 	void Update () {
 
 		if (Application.loadedLevelName == "MainMenu") {
-			if(Input.GetKey(KeyCode.Escape))
+			if(Input.GetKeyDown(KeyCode.Escape))
 			{
 				Application.Quit();
 			}
 		} else if (Application.loadedLevelName == "levelSelection" || Application.loadedLevelName == "SelectLevel") {
-			if (Input.GetKey (KeyCode.Escape)) {
+			if (Input.GetKeyDown (KeyCode.Escape)) {
 				Application.LoadLevel ("StageSelection");
 			}
 		} else if (Application.loadedLevelName == "StageSelection") {
-			if (Input.GetKey (KeyCode.Escape) ) {
+			if (Input.GetKeyDown (KeyCode.Escape) ) {
 				Application.LoadLevel ("MainMenu");
 			}
 		}

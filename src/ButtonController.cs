@@ -122,7 +122,7 @@ public class ButtonController : MonoBehaviour
     {
 	    if(Application.loadedLevelName == "MainMenu")
         {
-            if(Input.GetKey(KeyCode.Escape))
+            if(Input.GetKeyDown(KeyCode.Escape))
             {
                 Application.Quit();
                
@@ -160,14 +160,14 @@ public class ButtonController : MonoBehaviour
                 Application.LoadLevel(0);
             }
         }
-        // This starts an else-if chain separate from the pause check above. The btnPause branch at
-        // its end runs only when no LevelComplete, GameOver or MainMenu object is active.
-        if (GameObject.Find("LevelComplete"))
+        // The btnPause branch at the end runs only when no PauseMenu, LevelComplete, GameOver or
+        // MainMenu object is active.
+        else if (GameObject.Find("LevelComplete"))
         {
             if (ButtonName == "Next")
             {
                 Click();
-                GameObject.Find("Menu Manager").SendMessage("UnLoadMenu", 2);
+                GameObject.Find("Menu Manager").SendMessage("UnLoadMenu", 4);
                 
                 Application.LoadLevel(Application.loadedLevel);
                 

@@ -19,6 +19,7 @@ public class EnemyAI : MonoBehaviour {
 	public AudioClip killSound;
 	GameManagement attackScript;
 	public Transform EscapePoint;
+	bool waiting;
 	// Use this for initialization
 	void Start ()
 	{
@@ -100,9 +101,12 @@ public class EnemyAI : MonoBehaviour {
 				animation.CrossFade("Idle1",1f,PlayMode.StopAll);
 				animation.wrapMode = WrapMode.Loop;
 				
-				// Called every frame the guard stays at the escape point, so several Patrollback
-				// coroutines can run at once.
-				StartCoroutine(Patrollback());
+				// Started once a stay at the escape point; Patrollback clears waiting when it ends.
+				if(!waiting)
+				{
+					waiting = true;
+					StartCoroutine(Patrollback());
+				}
 				
 			}
 			else 
@@ -128,6 +132,7 @@ public class EnemyAI : MonoBehaviour {
 	{
 		
 		yield return new WaitForSeconds(5f);
+		waiting = false;
 		navAgent.enabled = true;
 		navAgent.speed = 2.5f;
 		navAgent.acceleration = 5;

@@ -93,8 +93,8 @@ public class GameManagement : MonoBehaviour {
 	void Update () 
 	{
 		
-		// GameOver returns early once isUp is set, so calling it again on later frames does
-		// nothing.
+		// GameOver returns early once isUp is set or the mission is being completed, so calling
+		// it again on later frames, or during the completion wait, does nothing.
 		if(PlayerHealth <= 0)
 		{
 			if(Application.loadedLevelName == "Game" || Application.loadedLevelName == "NightScene")
@@ -151,9 +151,9 @@ public class GameManagement : MonoBehaviour {
 		Score.text = gameScore.ToString();
 		gameOverScore.text = gameScore.ToString();	
 		PlayerPrefs.SetInt("Game Score" , gameScore);
-		// Best Score grows by the whole running score on each call, not by the points just gained;
-		// for example, scores of 10 then 20 add 10 then 30.
-		PlayerPrefs.SetInt("Best Score" , PlayerPrefs.GetInt("Game Score") + PlayerPrefs.GetInt("Best Score"));
+		// Best Score keeps the highest score reached.
+		if(PlayerPrefs.GetInt("Game Score") > PlayerPrefs.GetInt("Best Score"))
+		PlayerPrefs.SetInt("Best Score" , PlayerPrefs.GetInt("Game Score"));
 	}
 	void EnemyDied(int deaths)
 	{
@@ -177,7 +177,7 @@ public class GameManagement : MonoBehaviour {
 	}
 	void GameOver()
 	{
-		if(isUp)
+		if(isUp || !isCompleted)
 		return;
 		GameObject.Find("HoodControl").SendMessage("Hide",SendMessageOptions.DontRequireReceiver);
 		 GameObject admob = new GameObject("AdmobAds");

@@ -10,7 +10,7 @@ public class GunHanddle : MonoBehaviour {
 	public GameObject Scope;
 	public Camera PlayerCamera;
 	public float ZoomView = 20f;
-	public int Points = 100;
+	public int Points = 1000;
 	float normalView;
 	bool isZoomed;
 

@@ -15,45 +15,44 @@ public class LevelSelection_Script : MonoBehaviour {
 	}
 	void LevelHandler()
 	{
-		// Only the first matching key in the else-if chain is applied each frame, so one button
-		// unlocks per frame even when several keys are set.
+		// Each key that is set shows its level's unlocked button in place of the locked one.
 		if(PlayerPrefs.GetInt("Level2") == 1)
 		{
 			UnLockedButton[0].SetActive(true);
 			LockedButton[0].SetActive(false);
 			
 		}
-		else if(PlayerPrefs.GetInt("Level3") == 1)
+		if(PlayerPrefs.GetInt("Level3") == 1)
 		{
 			UnLockedButton[1].SetActive(true);
 			LockedButton[1].SetActive(false);
 			
 		}
-		else if(PlayerPrefs.GetInt("Level4") == 1)
+		if(PlayerPrefs.GetInt("Level4") == 1)
 		{
 			UnLockedButton[2].SetActive(true);
 			LockedButton[2].SetActive(false);
 			
 		}
-		else if(PlayerPrefs.GetInt("Level5") == 1)
+		if(PlayerPrefs.GetInt("Level5") == 1)
 		{
 			UnLockedButton[3].SetActive(true);
 			LockedButton[3].SetActive(false);
 			
 		}
-		else if(PlayerPrefs.GetInt("Level6") == 1)
+		if(PlayerPrefs.GetInt("Level6") == 1)
 		{
 			UnLockedButton[4].SetActive(true);
 			LockedButton[4].SetActive(false);
 			
 		}
-		else if(PlayerPrefs.GetInt("Level7") == 1)
+		if(PlayerPrefs.GetInt("Level7") == 1)
 		{
 			UnLockedButton[5].SetActive(true);
 			LockedButton[5].SetActive(false);
 			
 		}
-		else if(PlayerPrefs.GetInt("Level8") == 1)
+		if(PlayerPrefs.GetInt("Level8") == 1)
 		{
 			UnLockedButton[6].SetActive(true);
 			LockedButton[6].SetActive(false);

@@ -80,6 +80,7 @@ public class StagAI : MonoBehaviour {
 			float dist = Vector3.Distance(Myself.position,GameObject.Find("Player").transform.position);
 			agent.enabled  = true;
 			agent.speed = 5;
+			agent.acceleration = 8;
 			agent.SetDestination(GameObject.Find("Player").transform.position);
 			animation.clip = animation["run"].clip;
 			animation.CrossFade("run" , 0.5f,PlayMode.StopAll);

@@ -123,6 +123,7 @@ namespace UnityEngine
 		public static string[] Scenes = new string[0];
 		public static Action<string> Build;
 		public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		public static bool Quit;
 		internal static bool building;
 		internal static string pending;
@@ -160,6 +161,8 @@ namespace UnityEngine
 				if (!b.started && Live(b)) { b.started = true; Invoke(b, "Start"); }
 			}
 			foreach (Behaviour b in scripts) if (b.started && Live(b)) Invoke(b, "Update");
+			held.Clear();
+			held.UnionWith(Keys);
 			foreach (Routine r in routines.ToList())
 			{
 				if (!r.owner || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
@@ -180,6 +183,7 @@ namespace UnityEngine
 			doomed.Clear();
 			PlayerPrefs.values.Clear();
 			Keys.Clear();
+			held.Clear();
 			Time.timeScale = 1f;
 			pending = null;
 			Quit = false;

@@ -33,7 +33,8 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static bool GetKey(KeyCode key) { return Host.Keys.Contains(key); }
+		/// <summary>True only in the frame the key went down.</summary>
+		public static bool GetKeyDown(KeyCode key) { return Host.Keys.Contains(key) && !Host.held.Contains(key); }
 	}
 
 	public static class Debug
@@ -136,7 +137,8 @@ namespace UnityEngine
 		void Update()
 		{
 			Vector3 way = destination - transform.position;
-			if (moving && way.magnitude > stoppingDistance)
+			// An agent stopped with no acceleration can't start again.
+			if (moving && acceleration > 0f && way.magnitude > stoppingDistance)
 				transform.position = transform.position + way.normalized * Math.Min(speed * Time.deltaTime, way.magnitude);
 		}
 	}

@@ -153,11 +153,12 @@ public class Jobs : Play
 		Assert.Equal(60f, Find<Camera>("Player").fieldOfView);
 		foreach (string deer in new[] { "Deer 1", "Deer 2", "Deer 3" }) Shoot(deer);
 		Assert.Equal(0f, Game.Target.value);
-		Assert.Equal("300", Game.Score.text);
-		Assert.Equal(650, Pref("Best Score"));
+		Assert.Equal("3000", Game.Score.text);
+		Assert.Equal(3000, Pref("Best Score"));
 		Assert.True(Game.isAttack);
+		Game.gameTime = 1f;
 		Scenes.Wait(2.1f);
-		Assert.False(Up("GameObjective"));
+		Assert.False(Up("GameObjective") || Up("GameOver"));
 		Assert.True(Up("LevelComplete"));
 		Assert.Equal(3, Pref("Level Number"));
 		Assert.Equal(4, Pref("Level Complete"));
@@ -214,6 +215,10 @@ public class Jobs : Play
 		Scenes.Wait(5f);
 		Assert.False(Game.isAttack);
 		Assert.Equal("WalkForward", deer.animation.clip.name);
+		Scenes.Press("Fire");
+		Scenes.Release("Fire");
+		Scenes.Wait(1f);
+		Assert.True(Game.isAttack);
 	}
 
 	[Fact]
@@ -231,6 +236,11 @@ public class Jobs : Play
 		float health = Game.PlayerHealth;
 		Scenes.Wait(Scenes.Step);
 		Assert.Equal(health - 2f, Game.PlayerHealth);
+		GameObject.Find("Player").transform.position = new Vector3(0f, 0f, -10f);
+		Scenes.Wait(Scenes.Step);
+		Assert.Equal("run", bear.clip.name);
+		Scenes.Wait(3f);
+		Assert.Equal("2LegsClawsAttackL", bear.clip.name);
 	}
 
 	[Fact]
@@ -259,7 +269,9 @@ public class Jobs : Play
 		Assert.True(gun.isPlaying);
 		gun.gameObject.SendMessage("StopFiring");
 		Assert.False(gun.isPlaying || gun.enabled);
-		Assert.Equal(.67f, Find<EnemyHealthPower>("BEAR").scaleValue, 3);
+		EnemyHealthPower bar = Find<EnemyHealthPower>("BEAR");
+		Assert.Equal(.67f, bar.scaleValue, 3);
+		Assert.Equal(new Vector3(bar.scaleValue, 1f, 1f), bar.transform.localScale);
 		GameObject.Find("HoodControl").SendMessage("Hide");
 		Assert.False(Up("HUD") || Up("ActionCam"));
 		GameObject.Find("HoodControl").SendMessage("Show");
@@ -290,8 +302,14 @@ public class Jobs : Play
 		Scenes.Settle();
 		Assert.Equal("SelectLevel", Application.loadedLevelName);
 		Menu("7");
-		Scenes.Escape();
+		Action<string> build = Host.Build;
+		Host.Build = scene => { build(scene); Menu("Menu"); };
+		Host.Keys.Add(KeyCode.Escape);
+		Scenes.Wait(.5f);
+		Host.Keys.Clear();
+		Host.Build = build;
 		Assert.Equal("StageSelection", Application.loadedLevelName);
+		Assert.False(Host.Quit);
 		Menu("Menu").SelectStage(1);
 		Scenes.Settle();
 		Assert.Equal("levelSelection", Application.loadedLevelName);
@@ -326,9 +344,10 @@ public class Jobs : Play
 		levels.LockedButton = locked;
 		Scenes.Wait(Scenes.Step);
 		Assert.DoesNotContain(unlocked, u => u.activeInHierarchy);
+		PlayerPrefs.SetInt("Level2", 1);
 		PlayerPrefs.SetInt("Level4", 1);
 		Scenes.Wait(Scenes.Step);
-		Assert.True(unlocked[2].activeInHierarchy && !locked[2].activeInHierarchy);
+		Assert.True(unlocked[0].activeInHierarchy && unlocked[2].activeInHierarchy && !locked[2].activeInHierarchy);
 		Assert.True(locked[1].activeInHierarchy);
 		levels.gameObject.SendMessage("Level_Selection8");
 		Scenes.Settle();

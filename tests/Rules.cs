@@ -61,7 +61,7 @@ public class Rules : Play
 		}
 		Assert.Equal(1, Game.animalskilled);
 		Assert.Equal(0, Game.EnemiesDied);
-		Assert.Equal(100, Game.gameScore);
+		Assert.Equal(1000, Game.gameScore);
 		Assert.False(Up("BEAR"));
 	}
 
