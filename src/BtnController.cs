@@ -173,7 +173,7 @@ public class BtnController : MonoBehaviour {
 			if(ButtonName == "btnPause")
 			{
 				
-			GameObject hz = new GameObject("HeyzapAds");
+			new GameObject("HeyzapAds");
 			
 				Click();
 				// Click is called before this check, so a pause press while a panel is already up

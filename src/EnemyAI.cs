@@ -53,7 +53,6 @@ public class EnemyAI : MonoBehaviour {
 		if(WayPoint[index] != null && !attackScript.isAttack)
 		{
 			float dist = Vector3.Distance(Myself.position,WayPoint[index].position);
-			float dist_to_player = Vector3.Distance(Myself.position,Player.transform.position);
 			
 			if(dist <= navAgent.stoppingDistance)
 			{
