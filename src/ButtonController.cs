@@ -230,8 +230,8 @@ public class ButtonController : MonoBehaviour
             Click();
             GameObject.Find("Menu Manager").SendMessage("LoadMenu", 2);
             GameObject.Find("HoodControl").SendMessage("Hide", SendMessageOptions.DontRequireReceiver);
-            GameObject l = new GameObject("AdmobAds");
-            l.AddComponent("AdmobInterstitial");
+            GameObject admob = new GameObject("AdmobAds");
+            admob.AddComponent("AdmobInterstitial");
             Time.timeScale = 0;
         }
     }

@@ -134,13 +134,13 @@ public class GameManagement : MonoBehaviour {
 			}	
 		}	
 	}
-	void CalculatePlayerHealth(float PH)
+	void CalculatePlayerHealth(float damage)
 	{
 		if(!isDead)
 		{
 				// Damage is skipped while an object named "PauseMenu" exists.
 				if(!GameObject.Find("PauseMenu"))
-			PlayerHealth -= PH;
+			PlayerHealth -= damage;
 		}
 	
 			UISlider.value = PlayerHealth;
